@@ -2,7 +2,6 @@ namespace TextMagic
 {
     using System;
     using System.Collections.Generic;
-    using MagicLua;
     using Newtonsoft.Json;
     using System.Collections;
     using TextMagic;

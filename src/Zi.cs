@@ -4,7 +4,6 @@ namespace TextMagic
     using System.Security.Policy;
     using System.Collections.Generic;
     using System.Windows.Forms;
-    using MagicLua;
     using Newtonsoft.Json;
 
 
