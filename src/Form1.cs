@@ -345,7 +345,7 @@ namespace TextMagic
 		/// search_txt field, and each tick reads it from whichever browser wbCurrent points at.
 		/// </summary>
 		void timerDictionary_Tick(object sender, EventArgs e)
-		{	if (wbCurrent == null) return;
+		{	if (wbCurrent == null || wbCurrent.Document == null) return;
 			if (wbCurrent.Document.GetElementById("search_txt") == null) return;
 			string
 			q = wbCurrent.Document.GetElementById("search_txt").GetAttribute("value");
