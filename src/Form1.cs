@@ -718,7 +718,7 @@ namespace TextMagic
 			var
 			xc2 = new List<XChar>();
 			string[]
-			lines2 = contents2.Replace("\r","").Split(new char[]{'\n'});
+			lines2 = contents2.Replace("\r","").Split(new char[]{'\n'},StringSplitOptions.RemoveEmptyEntries);
 			for (int i = 0; i < lines2.Length; i++) {
 				var
 				xc = StringHelper.WideSplit(lines2[i] + "\n");

@@ -8,8 +8,9 @@ using Xunit;
 namespace TextMagic.Tests
 {
 	/// <summary>
-	/// One temporary program folder for the whole run, holding images/ and data/ as the build
-	/// lays them beside the exe, and set as XBase.Path() with the file heads that Form1_Load sets.
+	/// One temporary program folder for the whole run, holding a copy of the images/, data/ and
+	/// Fonts/ folders that the build lays beside the exe, set as XBase.Path() with the file heads
+	/// that Form1_Load sets; the history is opened there first, as the loader does.
 	/// </summary>
 	public static class TestFolder
 	{
@@ -17,8 +18,11 @@ namespace TextMagic.Tests
 
 		private static string Create()
 		{	string root = Path.Combine(Path.GetTempPath(), "textmagic-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(Path.Combine(root, "images"));
-			Directory.CreateDirectory(Path.Combine(root, "data"));
+			foreach (string dir in new[] { "images", "data", "Fonts" }) {
+				Directory.CreateDirectory(Path.Combine(root, dir));
+				foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dir)))
+					System.IO.File.Copy(f, Path.Combine(root, dir, Path.GetFileName(f)));
+			}
 			XBase.Path(root);
 			BushouHelper.FileHead = "/DataX/bushou_02";
 			XingHelper.FileHead = "/DataX/xing_02";
@@ -26,6 +30,7 @@ namespace TextMagic.Tests
 			ZidianHelper.FileHead = "/DataX/xhzd_38";
 			WordHelper.FileHead = "/DataX/cidian_20";
 			FuciHelper.FileHead = "/DataX/fuci_01";
+			HistoryHelper.Initialize();
 			return root;
 		}
 
