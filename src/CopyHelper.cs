@@ -76,7 +76,8 @@ namespace TextMagic
 		/// <summary>
 		/// A leading "+" removes lines ending with the text, a trailing "+" removes lines starting
 		/// with it, a trailing "*" removes lines containing it, and plain text is cut out of every
-		/// line. Example: "+。" drops every line ending with "。".
+		/// line. Example: "+。" drops every line ending with "。". Blank text or markers alone
+		/// remove nothing.
 		/// </summary>
 		public static string RemoveWords(string buf, string remove)
 		{
@@ -87,6 +88,7 @@ namespace TextMagic
 				// The marker characters are stripped from every position, so the text to match can
 				// never itself contain "+", "＋" or "*".
 				var m = s.Replace("+", "").Replace("＋", "").Replace("*", "");
+				if (m.Length < 1) return buf;
 				var sb = new StringBuilder();
 				var arr = buf.Replace("\r", "").Split(new char[] { '\n' });
 				foreach (var item in arr)

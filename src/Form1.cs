@@ -153,6 +153,7 @@ namespace TextMagic
 			if (ZidianHelper.BlocksNumber() > 0) return;
 			Form2 f = new Form2();
 			f.ShowDialog();
+			f.Dispose();
 		}
 		
 		/// <summary>
@@ -437,6 +438,7 @@ namespace TextMagic
 		private void OpenDefaultBrowser(string url)
 		{	RegistryKey key = Registry.ClassesRoot.OpenSubKey("http\\shell\\open\\command\\");
 			string s = key.GetValue("").ToString();
+			key.Close();
 			System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex("\"([^\"]+)\"");
 			System.Text.RegularExpressions.MatchCollection mc = re.Matches(s);
 			string filepath = "";
@@ -471,14 +473,15 @@ namespace TextMagic
 					s = (string) iData.GetData(DataFormats.UnicodeText);
 				Clipboard.Clear();
 				if (s.Length < 1) return;
-				// New text is appended to what the box already holds. Angle brackets are escaped
-				// first, so a later copy keeps them literal.
-				s =GetClipboardText() + s.Replace("<","&lt;").Replace(">","&gt;");
+				// New text is appended, as it was copied, to what the box already holds.
+				s =GetClipboardText() + s;
 				richTextBox1.Text = BuildText(s);
 				CopyButtonsSwitch(true);
 			}
 			catch (Exception ex) {
+				timerCopy.Enabled = false;
 				MessageBox.Show(ex.Message);
+				timerCopy.Enabled = true;
 			}
 		}
 		
@@ -530,7 +533,7 @@ namespace TextMagic
 					File.WriteAllText(saveFileDialog1.FileName,GetClipboardText(),Encoding.UTF8);
 				}
 				catch (Exception ex) {
-					throw ex;
+					MessageBox.Show(ex.Message);
 				}
 			}
 		}
@@ -801,11 +804,12 @@ namespace TextMagic
 		
 		/// <summary>
 		/// Only the body's inner HTML is read from the browser, so the style block is rebuilt here.
-		/// Edits made in wbPinYin are saved as they stand, written as UTF-8.
+		/// Edits made in wbPinYin are saved as they stand, written as UTF-8 HTML, which Word opens
+		/// under a .doc name.
 		/// </summary>
 		void btnPinyinSave_Click(object sender, EventArgs e)
 		{	saveFileDialog1.Title = "请选择文件";
-			saveFileDialog1.Filter = "Word文件(*.docx)|*.docx";
+			saveFileDialog1.Filter = "Word文件(*.doc)|*.doc";
 			saveFileDialog1.RestoreDirectory = true;
 			if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 				StringBuilder sb=new StringBuilder();

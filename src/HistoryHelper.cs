@@ -42,8 +42,8 @@ namespace TextMagic
         private static String[] last_query = new String[] { "", "", "" };
 
         /// <summary>
-        /// Runs once: a non-empty file path marks it as initialized. Items are sorted newest first
-        /// and then pushed, so each style's stack ends up with its oldest entry on top. Style must
+        /// Runs once: a non-empty file path marks it as initialized. Items are sorted oldest first
+        /// and then pushed, so each style's stack ends up with its newest entry on top. Style must
         /// be 0 to 2 to index Stacks.
         /// </summary>
         public static void Initialize()
@@ -57,7 +57,7 @@ namespace TextMagic
                     Items = JsonConvert.DeserializeObject<List<HistoryInfo>>(File.ReadAllText(file_history, Encoding.UTF8));
                     Items.Sort(delegate(HistoryInfo a, HistoryInfo b)
                     {
-                        return Comparer<DateTime>.Default.Compare(DateTime.Parse(b.QueryTime), DateTime.Parse(a.QueryTime));
+                        return Comparer<DateTime>.Default.Compare(DateTime.Parse(a.QueryTime), DateTime.Parse(b.QueryTime));
                     });
 
                     foreach (HistoryInfo hi in Items)

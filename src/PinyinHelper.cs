@@ -230,15 +230,15 @@ namespace TextMagic {
                                 for (int k = 0; k < xchars.Count; k++) {
                                     string py = pinyins[k].Length > 0 ? pinyins[k] : "&nbsp;";
 
-                                    // zi is used below without a null check. The character must be
-                                    // in ZidianHelper, or the comparison below throws.
+                                    // A character missing from ZidianHelper has no reading to
+                                    // differ from, so it is not highlighted.
                                     ZiInfo zi = ZidianHelper.Find(xchars[k].Word);
                                     if (count >= LENGTH_LIMIT) {
                                         py = "&nbsp;";
                                     }
 
                                     // 如果读音不一致，着重显示
-                                    if (py == zi.DuYin) {
+                                    if (zi == null || py == zi.DuYin) {
                                         pinyin_list.Add(py);
                                         word_list.Add(xchars[k].Word);
                                     }
@@ -367,13 +367,13 @@ namespace TextMagic {
                     count2 = 0;
                 }
                 else {
-                    if (word_list[count_index].StartsWith("!")) {
+                    if (word_list[count_index].Length > 1 && word_list[count_index].StartsWith("!")) {
                         s1.Append("<td style='width:52px;text-align:center;padding:3px;font-size:14px;'><font color=red>" + pinyin_list[count_index] + "</font></td>");
                         s2.Append("<td style='width:52px;text-align:center;padding:3px;font-size:21px;'><font color=red>" + word_list[count_index].Replace("!", "") + "</font></td>");
                     }
                     else {
                         s1.Append("<td style='width:52px;text-align:center;padding:3px;font-size:14px;'>" + pinyin_list[count_index] + "</td>");
-                        s2.Append("<td style='width:52px;text-align:center;padding:3px;font-size:21px;'>" + word_list[count_index] + "</td>");
+                        s2.Append("<td style='width:52px;text-align:center;padding:3px;font-size:21px;'>" + word_list[count_index].Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;") + "</td>");
                     }
                     count2++;
                     if (count2 == MAX_SIZE2) {
@@ -388,8 +388,12 @@ namespace TextMagic {
                     }
                 }
             }
-            // The last partial row in s1 and s2 is never appended, so characters after the last
-            // break or full row do not show. This closing tag matches no open table.
+            // Flushes a partly filled last row. The </table> after this block closes it.
+            if (count2 > 0) {
+                buf.AppendLine("<table width='" + (count2 * 54) + "' height='60' border='1' bordercolor='#CCCCCC' style='border-collapse:collapse;'>");
+                buf.AppendLine(s1.ToString() + "</tr>");
+                buf.AppendLine(s2.ToString() + "</tr>");
+            }
             buf.AppendLine("</table>");
 
             buf.Append(XBase.FOR_COPY());

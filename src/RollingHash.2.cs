@@ -268,8 +268,8 @@ namespace TextMagic
             int da2 = 0, db2 = 0;
             for (int i = 0; i < a_list.Count; i++)
             {
-                string x_a = W(a_list[i]);
-                string x_b = W(b_list[i]);
+                string x_a = W(a_list[i]).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+                string x_b = W(b_list[i]).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
 
                 if (k1 == 0)
                 {
@@ -334,8 +334,13 @@ namespace TextMagic
                 }
             }
 
-            // Rows left in t1 and t2 after the loop are never written, and this closing tag
-            // matches no open table.
+            // Flushes a partly filled last row. The </table> after this block closes it.
+            if (k1 > 0)
+            {
+                buf.AppendLine("<table cellpadding=0 cellspacing=0 border=1 bordercolor='#EEEEEE' style='border-collapse:collapse;'>");
+                buf.Append(t1.ToString() + "</tr>");
+                buf.Append(t2.ToString() + "</tr>");
+            }
             buf.AppendLine("</table>");
 
             report = "对比结果：①" + dta + "字，差距" + da2 + "字；②" + dtb + "字，差距" + db2 + "字。";

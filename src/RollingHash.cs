@@ -238,8 +238,9 @@ namespace TextMagic
 
                 // Anchors fewer than 16 combined characters after the previous one are dropped,
                 // e.g. steps of 5 in X and 8 in Y sum to 13 and are removed. The check runs
-                // against the current list, so chains of short steps collapse.
-                if ((DeltaX + DeltaY) < 16)
+                // against the current list, so chains of short steps collapse. The end anchor
+                // (source_end, compare_end) always stays, so the chain reaches the end.
+                if ((DeltaX + DeltaY) < 16 && i < anchors.Count - 1)
                 {
                     anchors.Remove(anchors[i]);
                     i--;

@@ -260,7 +260,7 @@ namespace TextMagic
             int level = 10;
 
            	int k = 0;
-            while (k < sentences.Count - 1)
+            while (k < sentences.Count)
            	{
                 if ((int)hash[sentences[k]] < level) {
                     hash.Remove(sentences[k]);
@@ -356,22 +356,31 @@ namespace TextMagic
                     }
                     if (segs[i].Type == 0 && segs[i].Buffer.Length > 2)
                     {
-                    	// By this point sentences holds only tokens seen at least level times.
+                    	// By this point sentences holds only tokens seen at least level times. The
+                    	// first one that starts or ends the segment splits it in two.
+                    	bool split = false;
                     	foreach (string z in sentences)
                     	{
                     		if (segs[i].Buffer.StartsWith(z) && segs[i].Buffer.Length > z.Length)
                     		{
 			                    news.Add(new SegmentInfo(0, z));
 			                    news.Add(new SegmentInfo(0, segs[i].Buffer.Substring(z.Length)));
-                                i++;
+                                split = true;
+                                break;
                     		}
                     		else if (segs[i].Buffer.EndsWith(z) && segs[i].Buffer.Length > z.Length)
                     		{
 			                    news.Add(new SegmentInfo(0, segs[i].Buffer.Substring(0, segs[i].Buffer.Length - z.Length)));
 			                    news.Add(new SegmentInfo(0, z));
-                                i++;
+                                split = true;
+                                break;
                     		}
                     	}                    	
+                    	if (split)
+                    	{
+                    		i++;
+                    		continue;
+                    	}
                     }
                     news.Add(new SegmentInfo(segs[i].Type, segs[i].Buffer));
                     i ++;

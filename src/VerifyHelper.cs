@@ -192,7 +192,7 @@ namespace TextMagic
                     continue;
                 }
 
-                if (chars[i].StartsWith("!"))
+                if (chars[i].Length > 1 && chars[i].StartsWith("!"))
                 {
                     string req = "warn";
                     // Past LENGTH_LIMIT the cell gets no class and shows plain. i counts every
@@ -203,7 +203,7 @@ namespace TextMagic
                     }
                     line.Append("<td class='"+req+"'>" + System.Net.WebUtility.HtmlEncode(chars[i].Replace("!", "")) + "</td>");
                 }
-                else if (chars[i].StartsWith("*"))
+                else if (chars[i].Length > 1 && chars[i].StartsWith("*"))
                 {
                     string req = "name";
                     if (i >= LENGTH_LIMIT)

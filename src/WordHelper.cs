@@ -163,7 +163,7 @@ namespace TextMagic
                 }
             }
 
-            int index = -1;
+            int index = -1, first = 0;
 
             string[] ids = new string[] { };
 
@@ -176,10 +176,11 @@ namespace TextMagic
                 string vv = (string)hash_me[x.Word];
 
                 // The first character found in the index seeds the candidates. A character missing
-                // from the index is skipped entirely, though index still counts it.
+                // from the index is skipped, though index still counts it.
                 if(ids.Length == 0)
                 {
                     ids = vv.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    first = index;
                 }
                 else
                 {
@@ -190,10 +191,10 @@ namespace TextMagic
                             string[] kv = ids[i].Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
 
                             // Keeps a candidate only if this character sits at its start position
-                            // plus index in the same entry, e.g. "00000012:000003" at index 2
-                            // needs "00000012:000005,". Positions are padded to six digits to
-                            // match.
-                            string pat = kv[0] + ":" + string.Format("{0:D6}", int.Parse(kv[1]) + index) + ",";
+                            // plus its distance from the seeding character in the same entry, e.g.
+                            // "00000012:000003" two characters later needs "00000012:000005,".
+                            // Positions are padded to six digits to match.
+                            string pat = kv[0] + ":" + string.Format("{0:D6}", int.Parse(kv[1]) + index - first) + ",";
 
                             // Rejected candidates are blanked instead of removed so the array
                             // keeps its size during the loop.

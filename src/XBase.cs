@@ -127,11 +127,13 @@ namespace TextMagic
                     // Characters whose code is below 178208 are drawn with the system Song font.
                     // Only codes at or above it keep the bundled KaiXinSong font, which is still
                     // loaded on every call.
-                    if (c < 178208) fontToDraw = new Font("宋体", 48);
+                    if (c < 178208) { fontToDraw.Dispose(); fontToDraw = new Font("宋体", 48); }
 
                     // The -13 x offset shifts the 48-point glyph left so it sits inside the
                     // 64-pixel box.
-                    graphics.DrawString(zi, fontToDraw, new SolidBrush(front), -13, 0);
+                    using (SolidBrush brush = new SolidBrush(front)) graphics.DrawString(zi, fontToDraw, brush, -13, 0);
+                    fontToDraw.Dispose();
+                    pfc.Dispose();
 
                     MemoryStream ms = new MemoryStream();
                     bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);

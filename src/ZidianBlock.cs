@@ -148,6 +148,7 @@ namespace TextMagic
           foreach(string s in arr)
           {
             ZiInfo item = (ZiInfo)hash_zi[s];
+            if (item == null) continue;
             // Here the first value is how many code letters remain once the query is removed, e.g.
             // WuBi "ABCD" with query "AB" gives 2.
             ret.Add(new QueryInfo(item.WuBi.Replace(rs.ToUpper(), "").Length, item.Zi, "", ""));
@@ -276,14 +277,14 @@ namespace TextMagic
       if(xs.Count > 0)
       {
         string[] res = new string[] { };
-        int idx = -1;
+        int idx = -1, first = 0;
         foreach (XChar x in xs)
         {
           idx++;
           // Characters missing from the table are skipped and do not narrow the candidates.
           if (hash_me[x.Word] == null) continue;
           string code = ((string)hash_me[x.Word]);
-          if (res.Length == 0) res = code.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+          if (res.Length == 0) { res = code.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries); first = idx; }
           else
           {
             for (int i = 0; i < res.Length; i++)
@@ -291,9 +292,9 @@ namespace TextMagic
               if (false == res[i].Contains(":")) continue;
               string[] ttmp = res[i].Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
               // Builds the entry expected for this character: same first two fields, position
-              // moved on by idx and padded to six digits, e.g. "A:7:000003" at idx 1 becomes
-              // "A:7:000004,".
-              string ttdx = ttmp[0] + ":" + ttmp[1] + ":" + string.Format("{0:D6}", int.Parse(ttmp[2]) + idx) + ",";
+              // moved on by its distance from the character that seeded the candidates and
+              // padded to six digits, e.g. "A:7:000003" one character later becomes "A:7:000004,".
+              string ttdx = ttmp[0] + ":" + ttmp[1] + ":" + string.Format("{0:D6}", int.Parse(ttmp[2]) + idx - first) + ",";
               if (false == code.Contains(ttdx))
               {
                 res[i] = "";

@@ -61,6 +61,7 @@ namespace TextMagic.Tests
 			string changed = text.Replace("二", "三");
 			Assert.Equal("对比结果：①27字，差距0字；②27字，差距0字。", CompareReport(text, text));
 			Assert.Equal("对比结果：①27字，差距1字；②27字，差距1字。", CompareReport(text, changed));
+			Assert.Equal("对比结果：①3字，差距1字；②3字，差距1字。", CompareReport("甲乙\n", "甲丙\n"));
 
 			string report;
 			RollingHash.LENGTH_LIMIT = 2048;
@@ -68,6 +69,8 @@ namespace TextMagic.Tests
 			Assert.Contains("<font color=red>二</font>", page);
 			Assert.Contains("<font color=blue>三</font>", page);
 			Assert.DoesNotContain("非商业版本", page);
+			page = RollingHash.ExecuteArray(StringHelper.WideSplit("甲乙"), StringHelper.WideSplit("甲丙"), false, out report);
+			Assert.Contains("<font color=red>乙</font>", page);
 
 			string lines = "";
 			for (int i = 0; i < 150; i++) lines += "第" + i + "行是用来对比的文字。\n";
@@ -118,6 +121,35 @@ namespace TextMagic.Tests
 			Assert.Equal(1, Count(page, "<table"));
 			Assert.DoesNotContain("非商业版本", page);
 			Assert.Contains("注：您使用的是非商业版本，仅标注1021个字的拼音", PinyinHelper.Execute(new string('中', 1100)));
+
+			WordHelper.blocks.Add(Words());
+			try {
+				page = WithZidian(Zhong(), () => PinyinHelper.Execute("中文"));
+				Assert.Contains(">wén</td>", page);
+				Assert.Contains(">文</td>", page);
+			}
+			finally {
+				WordHelper.blocks.RemoveAt(WordHelper.blocks.Count - 1);
+			}
+		}
+
+		private static string Segments(string text)
+		{	var infos = SentenceAnalyzer.Execute(text);
+			return string.Join("|", infos[infos.Count - 1].segments.ConvertAll(s => s.Buffer));
+		}
+
+		[Fact]
+		public void Pinyin_SplitsAnUnknownRunOnceAndOnlyOnATokenSeenTenTimes()
+		{	WordHelper.blocks.Add(Words());
+			try {
+				Assert.Equal("丙丁戊己|中文|甲", Segments("丙丁戊己，丙丁戊中文乙，丙丁戊己中文甲"));
+				string often = "";
+				for (int i = 0; i < 10; i++) often += "甲乙，一心，";
+				Assert.Equal("一心|甲乙|一心一意", Segments(often + "一心甲乙一心一意"));
+			}
+			finally {
+				WordHelper.blocks.RemoveAt(WordHelper.blocks.Count - 1);
+			}
 		}
 
 		[Fact]
@@ -127,6 +159,11 @@ namespace TextMagic.Tests
 			Assert.Empty(block.Query("文"));
 			Assert.Equal(0, Assert.Single(block.Query("khk")).Weight);
 			Assert.Empty(block.Query("khkk"));
+			block.hash_wb.Add("KHKW", "仲,中,");
+			Assert.Equal("中", Assert.Single(block.Query("khkw")).Zi);
+			block.hash_me.Add("中", "中:7:000000,");
+			block.hash_me.Add("文", "中:7:000001,");
+			Assert.Equal("中", Assert.Single(WithZidian(block, () => block.Query("甲中文"))).Zi);
 			string page = WithZidian(block, () => ZidianHelper.Execute("中", false));
 			Assert.Contains("查到 1 个字", page);
 			Assert.Contains("和四方、上下距离同等的地位。", page);
@@ -153,6 +190,7 @@ namespace TextMagic.Tests
 				}
 			}
 			foreach (var kv in index) block.hash_me.Add(kv.Key, kv.Value);
+			XBase.MAX_WORD_LENGTH = 4;
 			return block;
 		}
 
@@ -163,6 +201,7 @@ namespace TextMagic.Tests
 			try {
 				Assert.Contains("查到 1 个词语", WordHelper.Execute("中文", false));
 				Assert.Contains("查到 0 个词语", WordHelper.Execute("文中", false));
+				Assert.Equal("00000001", Assert.Single(block.Query("甲中文")).Zi);
 				string page = WordHelper.Execute("00000003", false);
 				Assert.Contains("查到 1 个词语", page);
 				Assert.Contains("心里。", page);
@@ -178,6 +217,22 @@ namespace TextMagic.Tests
 			finally {
 				WordHelper.blocks.Remove(block);
 			}
+		}
+
+		[Fact]
+		public void History_GoesBackToTheNewestQueryAfterARestart()
+		{	File.WriteAllText(TestFolder.File("data/history.json"), "[{\"Style\":1,\"Word\":\"旧\",\"Title\":\"旧\",\"QueryTime\":\"2020-01-01 08:00:00\"},"
+				+ "{\"Style\":1,\"Word\":\"新\",\"Title\":\"新\",\"QueryTime\":\"2021-01-01 08:00:00\"}]", Encoding.UTF8);
+			typeof(HistoryHelper).GetField("file_history", Private).SetValue(null, "");
+			typeof(HistoryHelper).GetField("Stacks", Private).SetValue(null, new[] { new Stack<HistoryInfo>(), new Stack<HistoryInfo>(), new Stack<HistoryInfo>() });
+			typeof(HistoryHelper).GetField("last_query", Private).SetValue(null, new[] { "", "", "" });
+			HistoryHelper.Initialize();
+			Assert.Equal("新", HistoryHelper.LastOf(1));
+		}
+
+		[Fact]
+		public void Copy_RemovingBlankTextLeavesTheTextAsItIs()
+		{	Assert.Equal("甲\n", CopyHelper.RemoveWords("甲\n", "  "));
 		}
 
 		[Fact]
