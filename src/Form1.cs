@@ -44,6 +44,7 @@ namespace TextMagic
 			{	this.Hide();
 				Form2 f = new Form2();
 				f.ShowDialog();
+				f.Dispose();
 			}
 			
 			// Wide screens get a centred window of 60% of the width. For 1920 px that is 1152 wide
