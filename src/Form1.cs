@@ -794,7 +794,6 @@ namespace TextMagic
 			txtEcho.Text = "注音中...";
 			txtEcho.Refresh();
 			string
-			contents = "";
 			contents = FileDrawer.Execute(openFileDialog1.FileName);
 			JsonxInitialize();
 			wbPinYin.DocumentText = PinyinHelper.Execute(contents);

@@ -334,7 +334,6 @@ namespace TextMagic {
             // Compares the number of cells, not characters. Line-break entries are included in the
             // overflow count shown.
             if (pinyin_list.Count > LENGTH_LIMIT) {
-                List<XChar> list = StringHelper.WideSplit(str);
                 buf.AppendLine("<div style='clear:both;padding:10px;'><font color=gray>注：您使用的是非商业版本，仅标注" + LENGTH_LIMIT + "个字的拼音，大约尚有" + (pinyin_list.Count - LENGTH_LIMIT) + "个字未进行注音。</font></div>");
             }
             

@@ -72,13 +72,10 @@ namespace TextMagic
                 // last anchor is used, as the end of the compared prefix.
                 for (int n = 0; n < anchors.Count; )
                 {
-                    List<XChar> a = new List<XChar>();
-                    List<XChar> b = new List<XChar>();
-
                     // Both texts are cut at the last anchor, which is at most the full length
                     // after ListPublish. The cut is capped at LENGTH_LIMIT.
-                    a = source_array.GetRange(0, Math.Min(LENGTH_LIMIT, anchors[anchors.Count - 1].X));
-                    b = compare_array.GetRange(0, Math.Min(LENGTH_LIMIT, anchors[anchors.Count - 1].Y));
+                    List<XChar> a = source_array.GetRange(0, Math.Min(LENGTH_LIMIT, anchors[anchors.Count - 1].X));
+                    List<XChar> b = compare_array.GetRange(0, Math.Min(LENGTH_LIMIT, anchors[anchors.Count - 1].Y));
 
                     n += anchors.Count;
 

@@ -16,10 +16,9 @@ namespace TextMagic
         /// </summary>
         public static List<SentenceInfo> Execute(string buf)
         {
-            byte[] btary = { (byte)7 };
             // This one-character control string stands in for spaces inside non-Chinese runs. The
             // last pass turns it back into spaces.
-            string removesc = System.Text.Encoding.UTF8.GetString(btary);
+            string removesc = "\u0007";
 
             List<XChar> chs = StringHelper.WideSplit(buf);
             

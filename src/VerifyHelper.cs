@@ -160,7 +160,6 @@ namespace TextMagic
             // chars also counts "\n" entries, so the figure in this notice includes line breaks.
             if (chars.Count > LENGTH_LIMIT)
             {
-                List<XChar> array = StringHelper.WideSplit(str);
                 sb.AppendLine("<div style='clear:both;padding:10px;'><font color=gray>注：您使用的是非商业版本，仅进行了"+LENGTH_LIMIT+"个字的校正，大约尚有"+(chars.Count - LENGTH_LIMIT)+"个字未进行校正。</font></div>");
             }
             

@@ -365,8 +365,7 @@ namespace TextMagic
 			sb.Append(XBase.FOR_COPY());
 			sb.AppendLine("</body>");
 			sb.AppendLine("</html>");
-			var r = sb.ToString();
-			return r;
+			return sb.ToString();
 		}
 
 		private static string Publish_Ci(WordInfo wu, string keyword, string py)

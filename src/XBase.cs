@@ -123,7 +123,7 @@ namespace TextMagic
                     string file = Path() + "/Fonts/KaiXinSong.ttf";
                     PrivateFontCollection pfc = new PrivateFontCollection();
                     pfc.AddFontFile(file);
-                    Font fontToDraw = new Font(pfc.Families[0], 48, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                    Font fontToDraw = new Font(pfc.Families[0], 48, FontStyle.Regular, GraphicsUnit.Point, 0);
                     // Characters whose code is below 178208 are drawn with the system Song font.
                     // Only codes at or above it keep the bundled KaiXinSong font, which is still
                     // loaded on every call.
@@ -134,9 +134,6 @@ namespace TextMagic
                     using (SolidBrush brush = new SolidBrush(front)) graphics.DrawString(zi, fontToDraw, brush, -13, 0);
                     fontToDraw.Dispose();
                     pfc.Dispose();
-
-                    MemoryStream ms = new MemoryStream();
-                    bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
 
                     return "<img src=\"data:image/png;base64," + ImageToBase64(bmp) + "\" width=" + size + " height=" + size + " style=\"margin-bottom:-3px;\">";
                 }

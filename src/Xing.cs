@@ -49,10 +49,8 @@ namespace TextMagic
 
             try
             {
-                // LISTCI
                 Items = JsonConvert.DeserializeObject<List<XingInfo>>(DocumentHelper.Load(filename_item));                
                 
-                // MMAPC
                 foreach (XingInfo info in Items)
                 {
                     if (hash_ci[info.Zi] == null) {

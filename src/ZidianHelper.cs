@@ -280,7 +280,6 @@ namespace TextMagic
             builder.AppendLine ("function yo(v) { $('search_txt').value = v; }");
             builder.AppendLine ("</script>");
             List<QueryInfo> pj = new List<QueryInfo> ();
-            List<XChar> chs = StringHelper.WideSplit(rs);
             // The timing covers only the block queries, not the page building that follows.
             DateTime n1 = DateTime.Now;
             foreach (ZidianBlock block in blocks)
