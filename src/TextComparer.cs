@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Spire.Doc;
-using Spire.Doc.Documents;
-using Spire.Pdf;
-using Spire.Pdf.General.Find;
-using Spire.Pdf.Texts;
 
 namespace TextMagic
 {

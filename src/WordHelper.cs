@@ -4,11 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Newtonsoft.Json;
-using Spire.Doc;
-using Spire.Doc.Documents;
-using Spire.Pdf;
-using Spire.Pdf.General.Find;
-using Spire.Pdf.Texts;
 
 namespace TextMagic
 {

@@ -9,10 +9,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Microsoft.VisualBasic.CompilerServices;
-using Spire.Doc;
-using Spire.Pdf;
-using Spire.Pdf.Graphics;
 
 namespace TextMagic
 {

@@ -58,8 +58,6 @@ namespace Spire.Doc
 	}
 }
 
-namespace Spire.Doc.Documents { }
-
 namespace Spire.Pdf
 {
 	public enum FileFormat { HTML }
@@ -94,7 +92,3 @@ namespace Spire.Pdf
 		}
 	}
 }
-
-namespace Spire.Pdf.Graphics { }
-namespace Spire.Pdf.General.Find { }
-namespace Spire.Pdf.Texts { }
