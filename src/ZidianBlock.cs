@@ -290,12 +290,12 @@ namespace TextMagic
             for (int i = 0; i < res.Length; i++)
             {
               if (false == res[i].Contains(":")) continue;
-              string[] ttmp = res[i].Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+              string[] kv = res[i].Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
               // Builds the entry expected for this character: same first two fields, position
               // moved on by its distance from the character that seeded the candidates and
               // padded to six digits, e.g. "A:7:000003" one character later becomes "A:7:000004,".
-              string ttdx = ttmp[0] + ":" + ttmp[1] + ":" + string.Format("{0:D6}", int.Parse(ttmp[2]) + idx - first) + ",";
-              if (false == code.Contains(ttdx))
+              string pat = kv[0] + ":" + kv[1] + ":" + string.Format("{0:D6}", int.Parse(kv[2]) + idx - first) + ",";
+              if (false == code.Contains(pat))
               {
                 res[i] = "";
               }
@@ -305,16 +305,16 @@ namespace TextMagic
         for (int i = 0; i < res.Length; i += 1)
         {
           if (res[i].Length < 1) continue;
-          string[] splitter = res[i].Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+          string[] kv = res[i].Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
           bool is_dup = false;
           // A character can occur in several words, so it is added only once.
           foreach(QueryInfo qi in ret)
           {
-            if (qi.Zi == splitter[0]) { is_dup = true; }
+            if (qi.Zi == kv[0]) { is_dup = true; }
           }
           if (is_dup == false)
           {
-            ZiInfo item = ZidianHelper.Find(splitter[0]);
+            ZiInfo item = ZidianHelper.Find(kv[0]);
             if (item == null) continue;
             ret.Add(new QueryInfo(item.BiHua, item.Zi, rs, ""));
           }

@@ -275,34 +275,34 @@ namespace TextMagic
             builder.AppendLine ("function show(id) { var obj = $('memo_' + id); obj.style.display = (obj.style.display=='none') ? '' : 'none'; }");
             builder.AppendLine ("function yo(v) { $('search_txt').value = v; }");
             builder.AppendLine ("</script>");
-            List<QueryInfo> pj = new List<QueryInfo> ();
+            List<QueryInfo> hits = new List<QueryInfo> ();
             // The timing covers only the block queries, not the page building that follows.
             DateTime n1 = DateTime.Now;
             foreach (ZidianBlock block in blocks)
             {
-                pj.AddRange(block.Query(rs));
+                hits.AddRange(block.Query(rs));
             }
             builder.AppendLine ("<table width='100%'>");
             TimeSpan t1 = (DateTime.Now - n1);
-            builder.AppendLine ("<tr><td style='width:70px;'></td><td>用时：" + string.Format ("{0:F2}", t1.TotalMilliseconds) + " 毫秒，查到 " + pj.Count + " 个字。</td></tr>");
+            builder.AppendLine ("<tr><td style='width:70px;'></td><td>用时：" + string.Format ("{0:F2}", t1.TotalMilliseconds) + " 毫秒，查到 " + hits.Count + " 个字。</td></tr>");
             // Sorts in ascending Weight order, so lower weights are listed first. List.Sort is not
             // stable, so results with equal weight have no fixed order, and that order decides
             // which ten get detail blocks below.
-            pj.Sort (delegate(QueryInfo a, QueryInfo b) { return Comparer<int>.Default.Compare(a.Weight, b.Weight); });
+            hits.Sort (delegate(QueryInfo a, QueryInfo b) { return Comparer<int>.Default.Compare(a.Weight, b.Weight); });
             // The overview row appears only for two or more results. Under 20, results are listed
             // flat in weight order; from 20 up, they are grouped by stroke count.
-            if (pj.Count > 1)
+            if (hits.Count > 1)
             {
-                if (pj.Count < 20)
+                if (hits.Count < 20)
                 {
                     builder.AppendLine ("<tr>");
                     builder.AppendLine ("<td style='width:70px;'></td><td style='line-height:30px;padding-bottom:5px;'>");
-                    for (int m = 0; m < pj.Count; m++)
+                    for (int m = 0; m < hits.Count; m++)
                     {
                         // show_tips enlarges the tooltip copy by replacing '=21' with '=64' in
                         // this anchor's innerHTML. This size argument of 21 and that script string
                         // therefore have to change together.
-                        builder.AppendLine ("<a href='javascript:void(0)' onclick=\"yo('" + pj [m].Zi + "')\" style='border:solid 1px #EEEEEE;padding:5px;text-decoration:none;' onmousemove='show_tips(this)' onmouseout='hide_tips(this)'>" + XBase.CharacterToBase64 (pj [m].Zi, 21, Color.FromArgb (0, 0, 238), Color.White) + "</a> ");
+                        builder.AppendLine ("<a href='javascript:void(0)' onclick=\"yo('" + hits [m].Zi + "')\" style='border:solid 1px #EEEEEE;padding:5px;text-decoration:none;' onmousemove='show_tips(this)' onmouseout='hide_tips(this)'>" + XBase.CharacterToBase64 (hits [m].Zi, 21, Color.FromArgb (0, 0, 238), Color.White) + "</a> ");
                     }
                     builder.AppendLine ("</td>");
                     builder.AppendLine ("</tr>");
@@ -314,14 +314,14 @@ namespace TextMagic
                     for (int h = 1; h < 50; h++)
                     {
                         StringBuilder builder2 = new StringBuilder ();
-                        for (int i = 0; i < pj.Count; i++)
+                        for (int i = 0; i < hits.Count; i++)
                         {
-                            ZiInfo tt = ZidianHelper.Find(pj [i].Zi);
+                            ZiInfo tt = ZidianHelper.Find(hits [i].Zi);
                             if (tt != null)
                             {
                                 if (tt.BiHua == h)
                                 {
-                                    builder2.AppendLine ("<a href='javascript:void(0)' onclick=\"yo('" + pj [i].Zi + "')\" style='border:solid 1px #EEEEEE;padding:5px;text-decoration:none;' onmousemove='show_tips(this)' onmouseout='hide_tips(this)'>" + XBase.CharacterToBase64 (pj [i].Zi, 21, Color.FromArgb (0, 0, 238), Color.White) + "</a> ");
+                                    builder2.AppendLine ("<a href='javascript:void(0)' onclick=\"yo('" + hits [i].Zi + "')\" style='border:solid 1px #EEEEEE;padding:5px;text-decoration:none;' onmousemove='show_tips(this)' onmouseout='hide_tips(this)'>" + XBase.CharacterToBase64 (hits [i].Zi, 21, Color.FromArgb (0, 0, 238), Color.White) + "</a> ");
                                 }
                             }
                         }
@@ -338,11 +338,11 @@ namespace TextMagic
             }
             // Detail blocks are limited to the first ten sorted results. A result that Find cannot
             // resolve is skipped but still uses up one of the ten slots.
-            for (int j = 0; (j < pj.Count) && (j < 10); j++)
+            for (int j = 0; (j < hits.Count) && (j < 10); j++)
             {
-                ZiInfo tt = ZidianHelper.Find(pj [j].Zi);
+                ZiInfo tt = ZidianHelper.Find(hits [j].Zi);
                 if(tt == null) { continue; }
-                builder.Append(Publish_Zi(tt,pj [j].Keyword ,pj[j].PinYin));
+                builder.Append(Publish_Zi(tt,hits [j].Keyword ,hits[j].PinYin));
             }
 
             builder.AppendLine ("</table>");
@@ -382,7 +382,7 @@ namespace TextMagic
             builder.AppendLine ("</html>");
             // Only searches with at least one result are pushed to history; back is passed through
             // unchanged.
-            if (pj.Count > 0)
+            if (hits.Count > 0)
             {
                 HistoryHelper.Push(new HistoryInfo(0,rs,rs),back);
             }
@@ -431,8 +431,8 @@ namespace TextMagic
                 if (pv.FanTi.Length > 0)
                 {
                     string a = "";
-                    string [] boo = pv.FanTi.Split (new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                    foreach (string s in boo)
+                    string [] variants = pv.FanTi.Split (new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    foreach (string s in variants)
                     {
                         // Variants equal to the reading's own character or the headword are
                         // skipped. The label is printed only if at least one variant is left.
@@ -447,8 +447,8 @@ namespace TextMagic
                 if (pv.YiTi.Length > 0)
                 {
                     string a = "";
-                    string [] boo = pv.YiTi.Split (new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                    foreach (string s in boo)
+                    string [] variants = pv.YiTi.Split (new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    foreach (string s in variants)
                     {
                         if ((s != pv.Zi) && (s != wu.Zi)) {
                             a += "<a href='javascript:void(0)' onclick=\"yo('" + s + "')\">" + XBase.CharacterToBase64 (s, 21, Color.FromArgb (0, 0, 238), Color.White) + "</a> ";
