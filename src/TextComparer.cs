@@ -167,7 +167,7 @@ namespace TextMagic
 		private static double pathScore(List<Anchor> path)
 		{
 			var score = 0.0;
-			var chickNum = 0.0;
+			var runLength = 0.0;
 
 			for (var i = 0; i < path.Count - 1; i++)
 			{
@@ -180,25 +180,23 @@ namespace TextMagic
 						&& cur.Y < 1000000))
 				{
 					// A gap marker banks the current run length and starts a new run.
-					score += chickNum;
-					chickNum = 0;
+					score += runLength;
+					runLength = 0;
 				}
 				else if (cur.X == pre.X + 1 && cur.Y == pre.Y + 1)
 				{
-					chickNum++;
-					score += Math.Min((Math.Sqrt(chickNum) - 1), 10);
+					runLength++;
+					score += Math.Min((Math.Sqrt(runLength) - 1), 10);
 				}
 				else
 				{
 					var disX = Math.Abs(cur.X - pre.X);
 					var disY = Math.Abs(cur.Y - pre.Y);
-					chickNum = Math.Min(Math.Sqrt(Math.Max(disX, disY)), 10);
-					score -= chickNum;
-					chickNum = 0;
+					score -= Math.Min(Math.Sqrt(Math.Max(disX, disY)), 10);
+					runLength = 0;
 				}
 			}
-			score += chickNum;
-			chickNum = 0;
+			score += runLength;
 			return score;
 		}
 		/// <summary>
